@@ -1,0 +1,53 @@
+namespace RDLSave
+{
+    using System;
+    using System.Text;
+    using System.Windows.Forms;
+    using ReportingTools.Common.ReportService;
+
+    public class RsHelper
+    {
+        public static byte[] DownloadReportItem(ReportingTools.Common.ReportService.ReportingService2005 rs, ReportingTools.Common.ReportService.CatalogItem ReportItem)
+        {
+            try
+            {
+                if (ReportItem.Type == ReportingTools.Common.ReportService.ItemTypeEnum.Report)
+                    return rs.GetReportDefinition(ReportItem.Path);
+                else if (ReportItem.Type == ReportingTools.Common.ReportService.ItemTypeEnum.Resource)
+                {
+                    string mimetype;
+                    return rs.GetResourceContents(ReportItem.Path, out mimetype);
+                }
+                else if (ReportItem.Type == ReportingTools.Common.ReportService.ItemTypeEnum.DataSource)
+                {
+                    ReportingTools.Common.ReportService.DataSourceDefinition dsd = rs.GetDataSourceContents(ReportItem.Path);
+                    // A data source is saved as only its connection string, UTF-8 encoded; its
+                    // other definition settings are not written.
+                    return Encoding.UTF8.GetBytes(dsd.ConnectString);
+                }
+            }
+            catch (System.Web.Services.Protocols.SoapException ex)
+            {
+                // Only "item not found" and "access denied" faults are swallowed, so the caller
+                // gets null and can skip the item; any other SOAP fault is rethrown.
+                if (ex.Detail.FirstChild.InnerText != "rsItemNotFound" && ex.Detail.FirstChild.InnerText != "rsAccessDenied")
+                    throw ex;
+            }
+
+            // Reached for skipped items and for types other than report, resource or data source,
+            // so callers must handle null.
+            return null;
+        }
+
+        public static string GetFileExtension(ReportingTools.Common.ReportService.CatalogItem ReportItem)
+        {
+            if (ReportItem.Type == ReportingTools.Common.ReportService.ItemTypeEnum.Report)
+                return ".rdl";
+            else if (ReportItem.Type == ReportingTools.Common.ReportService.ItemTypeEnum.DataSource)
+                return ".ds";
+
+            // Resources and other types get no extension added.
+            return "";
+        }
+    }
+}
