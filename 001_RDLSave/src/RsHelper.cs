@@ -7,20 +7,20 @@ namespace RDLSave
 
     public class RsHelper
     {
-        public static byte[] DownloadReportItem(ReportingTools.Common.ReportService.ReportingService2005 rs, ReportingTools.Common.ReportService.CatalogItem ReportItem)
+        public static byte[] DownloadReportItem(ReportingService2005 rs, CatalogItem ReportItem)
         {
             try
             {
-                if (ReportItem.Type == ReportingTools.Common.ReportService.ItemTypeEnum.Report)
+                if (ReportItem.Type == ItemTypeEnum.Report)
                     return rs.GetReportDefinition(ReportItem.Path);
-                else if (ReportItem.Type == ReportingTools.Common.ReportService.ItemTypeEnum.Resource)
+                else if (ReportItem.Type == ItemTypeEnum.Resource)
                 {
                     string mimetype;
                     return rs.GetResourceContents(ReportItem.Path, out mimetype);
                 }
-                else if (ReportItem.Type == ReportingTools.Common.ReportService.ItemTypeEnum.DataSource)
+                else if (ReportItem.Type == ItemTypeEnum.DataSource)
                 {
-                    ReportingTools.Common.ReportService.DataSourceDefinition dsd = rs.GetDataSourceContents(ReportItem.Path);
+                    DataSourceDefinition dsd = rs.GetDataSourceContents(ReportItem.Path);
                     // A data source is saved as only its connection string, UTF-8 encoded; its
                     // other definition settings are not written.
                     return Encoding.UTF8.GetBytes(dsd.ConnectString);
@@ -39,11 +39,11 @@ namespace RDLSave
             return null;
         }
 
-        public static string GetFileExtension(ReportingTools.Common.ReportService.CatalogItem ReportItem)
+        public static string GetFileExtension(CatalogItem ReportItem)
         {
-            if (ReportItem.Type == ReportingTools.Common.ReportService.ItemTypeEnum.Report)
+            if (ReportItem.Type == ItemTypeEnum.Report)
                 return ".rdl";
-            else if (ReportItem.Type == ReportingTools.Common.ReportService.ItemTypeEnum.DataSource)
+            else if (ReportItem.Type == ItemTypeEnum.DataSource)
                 return ".ds";
 
             // Resources and other types get no extension added.
